@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Clicking a collider tagged "Player" spawns a copy of t1, which then follows the mouse while the
+/// button is held.
+/// </summary>
+public class Test : MonoBehaviour {
+
+	public GameObject t1;
+	public GameObject t2;
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+		Ray cam =	Camera.main.ScreenPointToRay(Input.mousePosition);
+		if(Input.GetMouseButtonDown(0))
+		{
+		RaycastHit hit;
+			if(Physics.Raycast(cam,out hit,100.0f))
+			{
+				if(hit.collider.tag == "Player")
+				{
+					t2 = Instantiate(t1,hit.collider.transform.position,transform.rotation) as GameObject;
+					print("working");
+				}
+			}
+		}
+		if(Input.GetMouseButton(0))
+		{
+			// Uses viewport coordinates (0..1) as a world position, and t2 must be assigned before
+			// the first held frame.
+			t2.gameObject.transform.position = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+			print(Camera.main.ScreenToViewportPoint(Input.mousePosition));
+		}
+	
+	}
+}
