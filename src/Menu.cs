@@ -143,10 +143,7 @@ public class Menu: MonoBehaviour
 			{
 				if(i>0)
 				{
-					// Source is the previous point's world position but the target is the next
-					// point's local position, so the path only matches world space when lovepoints
-					// sit at the root.
-					StartCoroutine(MoveObject(remaining[3].gameObject,lovepoints[i-1].gameObject.transform.position, lovepoints[i].transform.localPosition ,0.65f));
+					StartCoroutine(MoveObject(remaining[3].gameObject,lovepoints[i-1].gameObject.transform.position, lovepoints[i].transform.position ,0.65f));
 
 					yield return new WaitForSeconds(0.04f);
 				}
@@ -217,10 +214,8 @@ public class Menu: MonoBehaviour
 				{
 					brighteye.GetComponent<Image>().enabled=true;
 					blefteye.GetComponent<Image>().enabled=true;
-					// The boy reuses the girl's blink sprite arrays; beyeblink and breyeblink are
-					// never read here.
-					blefteye.GetComponent<Image>().sprite=geyeblink[beye];
-					brighteye.GetComponent<Image>().sprite=greyeblink[beye];
+					blefteye.GetComponent<Image>().sprite=beyeblink[beye];
+					brighteye.GetComponent<Image>().sprite=breyeblink[beye];
 				}
 				
 				

@@ -15,6 +15,16 @@ public abstract class SceneTest : IDisposable
 		Level7.ribbonnum = 0;
 	}
 
+	/// <summary>Runs frames until condition holds, failing after seconds.</summary>
+	protected static void Until(Func<bool> condition, float seconds = 10f)
+	{
+		for (float t = 0f; !condition(); t += Host.FrameTime)
+		{
+			Assert.True(t < seconds, "timed out");
+			Host.Step();
+		}
+	}
+
 	public void Dispose()
 	{
 		Assert.Empty(Host.exceptions);
