@@ -26,6 +26,13 @@ public static class Blank
 		return objs;
 	}
 
+	public static GameObject[] Hidden(params GameObject[] objs)
+	{
+		foreach (var go in objs)
+			go.SetActive(false);
+		return objs;
+	}
+
 	/// <summary>Gives go count blank children.</summary>
 	public static GameObject Kids(GameObject go, int count)
 	{

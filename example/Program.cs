@@ -5,14 +5,7 @@ using UnityEngine.SceneManagement;
 
 // Opens the game as the engine would: the persistent object, then the menu; taps Play, then level 1
 // on the level map, and ends when level 1 is asked for.
-SceneManager.sceneLoaded += (scene, mode) =>
-{
-	Console.WriteLine("Scene loaded: " + scene.name);
-	if (scene.name == "Menu")
-		Scenes.Menu();
-	if (scene.name == "LevelSelection")
-		Scenes.LevelSelection();
-};
+SceneManager.sceneLoaded += Scenes.Loaded;
 Scenes.Persistent();
 SceneManager.LoadScene("Menu");
 Host.Run(6f);

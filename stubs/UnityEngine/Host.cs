@@ -9,7 +9,8 @@ namespace UnityEngine
 {
 	public static class Host
 	{
-		public const float FrameTime = 0.02f;
+		/// <summary>A frame's time, exact in binary, so that frames add up to the times the scripts wait for.</summary>
+		public const float FrameTime = 1f / 64f;
 
 		/// <summary>The build settings: scene names in build-index order.</summary>
 		public static readonly string[] scenesInBuild =

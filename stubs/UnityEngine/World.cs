@@ -169,8 +169,7 @@ namespace UnityEngine
 				invokes.Add(new Invocation { owner = mb, method = m, time = clock + time, repeatRate = repeatRate });
 		}
 
-		static IEnumerable<MonoBehaviour> Behaviours() =>
-			objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>().ToArray());
+		static MonoBehaviour[] Behaviours() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 
 		static bool Runs(MonoBehaviour mb) => !mb.destroyed && mb.isEnabled && mb.owner.activeInHierarchy;
 
