@@ -178,7 +178,7 @@ public class CallBAcksVideoInapps : MonoBehaviour
 
         if (dataa == "bribevia393")
         {
-            PlayerPrefs.SetInt("UnlockedL", 550);
+            PlayerPrefs.SetInt("LevelsUnlocked", 9);
 
             GirlGameConfigs.jarToast("All Level Unlocked...Go to menu and come back..");
         }
