@@ -15,6 +15,7 @@ public static class Blank
 		go.AddComponent<Image>();
 		go.transform.parent = parent;
 		go.transform.localPosition = new Vector3(x, y, z);
+		go.transform.localScale = Vector3.one;
 		return go;
 	}
 

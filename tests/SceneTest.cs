@@ -22,16 +22,48 @@ public abstract class SceneTest : IDisposable
 		GirlGameConfigs.no4Popups = false;
 	}
 
+	/// <summary>The scene's canvas: the parent of its blank objects, at the given scale.</summary>
+	protected static Transform canvas;
+
 	/// <summary>A scene of blank objects: the main camera holds the script, its pause page is a real one.</summary>
-	protected static T Level<T>(int count = 4) where T : MonoBehaviour
+	protected static T Level<T>(int count = 4, float scale = 1f) where T : MonoBehaviour
 	{
 		var root = Blank.Root(typeof(T).Name);
 		var script = Blank.MainCamera<T>(root.transform);
-		var pausepage = Blank.Obj("pausepage", root.transform);
+		canvas = Blank.Obj("canvas", root.transform).transform;
+		canvas.localScale = Vector3.one * scale;
+		var pausepage = Blank.Obj("pausepage", canvas);
 		pausepage.AddComponent<AudioSource>();
 		pausepage.AddComponent<PausePage>().pauseobjs = Blank.Objs("pauseobj", 5, pausepage.transform);
 		typeof(T).GetField("pausepage")?.SetValue(script, pausepage);
-		return Blank.Fill(script, root.transform, count);
+		return Blank.Fill(script, canvas, count);
+	}
+
+	/// <summary>A panel of the scene with its own script and sound, filled like the scene.</summary>
+	protected static T Panel<T>(string name, int count) where T : MonoBehaviour
+	{
+		var panel = Blank.Obj(name, canvas);
+		panel.AddComponent<AudioSource>();
+		return Blank.Fill(panel.AddComponent<T>(), panel.transform, count);
+	}
+
+	/// <summary>Items with a collider and their lock badge as child 0, laid out in a row on strip.</summary>
+	protected static GameObject[] Row(GameObject[] items, GameObject strip, float spacing)
+	{
+		for (int i = 0; i < items.Length; i++)
+		{
+			Blank.Box(Blank.Kids(items[i], 1), spacing * 0.8f, spacing * 0.8f);
+			items[i].transform.parent = strip.transform;
+			items[i].transform.localPosition = new Vector3((i - items.Length / 2) * spacing, 0f, 0f);
+		}
+		return items;
+	}
+
+	protected static void Drag(GameObject from, GameObject to)
+	{
+		Host.Press(At(from));
+		Host.Move(At(to));
+		Host.Release();
 	}
 
 	protected static void SwitchOn(MonoBehaviour script) => script.transform.root.gameObject.SetActive(true);
