@@ -482,14 +482,10 @@ public class Level6 : MonoBehaviour
 					{
 						if (raycastHit.collider.gameObject == this.smoke[i])
 						{
-							// xpos and ypos are set to the current mouse position right before the
-							// differences are taken, so diffx is always 0 at this point. diffy is
-							// xpos minus mouse y, which is nonzero unless the two coordinates
-							// happen to match.
+							this.diffx = this.xpos - Input.mousePosition.x;
+							this.diffy = this.ypos - Input.mousePosition.y;
 							this.xpos = Input.mousePosition.x;
 							this.ypos = Input.mousePosition.y;
-							this.diffx = this.xpos - Input.mousePosition.x;
-							this.diffy = this.xpos - Input.mousePosition.y;
 							if (this.diffx > 0.1f || this.diffx < -0.1f || this.diffy > 0.1f || this.diffy < -0.1f)
 							{
 								if (base.GetComponent<AudioSource>().clip != this.cleaningsound)
@@ -729,12 +725,12 @@ public class Level6 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Mirror of Left. It moves the bar 200 units left while x is above -600, so the bar has stops
+	/// Mirror of Left. It moves the bar 200 units left while x is above -800, so the bar has stops
 	/// at 0, -200, -400, -600 and -800.
 	/// </summary>
 	public void Right()
 	{
-		if (this.holder.transform.localPosition.x > -600f && this.time1 == 0f)
+		if (this.holder.transform.localPosition.x > -800f && this.time1 == 0f)
 		{
 			this.time1 = 0.3f;
 			this.holder.transform.localPosition -= new Vector3(200f, 0f, 0f);

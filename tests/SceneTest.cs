@@ -12,6 +12,9 @@ public abstract class SceneTest : IDisposable
 	readonly TextWriter console = Console.Out;
 	protected readonly StringWriter log = new StringWriter();
 
+	/// <summary>How many exceptions the scripts are known to throw in the test; the engine logs them and goes on.</summary>
+	protected int expectedExceptions;
+
 	protected SceneTest()
 	{
 		Host.Reset();
@@ -90,7 +93,7 @@ public abstract class SceneTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
-		Assert.Empty(Host.exceptions);
+		Assert.True(Host.exceptions.Count == expectedExceptions, string.Join("\n", Host.exceptions));
 		Host.Reset();
 	}
 }

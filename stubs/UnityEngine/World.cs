@@ -259,9 +259,10 @@ namespace UnityEngine
 				go.SetActive(false);
 			foreach (Transform child in go.transform)
 				DestroyNow(child.gameObject);
-			foreach (var comp in go.components.OfType<MonoBehaviour>())
+			foreach (var comp in go.components)
 			{
-				Sleep(comp);
+				if (comp is MonoBehaviour mb)
+					Sleep(mb);
 				comp.destroyed = true;
 			}
 			go.transform.parent?.children.Remove(go.transform);
