@@ -58,16 +58,19 @@ public static class Blank
 		return root;
 	}
 
-	/// <summary>The main camera with the scene's script and its sound source on it.</summary>
-	public static T MainCamera<T>(Transform parent) where T : MonoBehaviour
+	/// <summary>The main camera, with a sound source for the scene's script.</summary>
+	public static GameObject MainCamera(Transform parent)
 	{
 		var cam = new GameObject("Main Camera") { tag = "MainCamera" };
 		cam.transform.parent = parent;
 		cam.transform.position = new Vector3(0f, 0f, -10f);
 		cam.AddComponent<Camera>();
 		cam.AddComponent<AudioSource>();
-		return cam.AddComponent<T>();
+		return cam;
 	}
+
+	/// <summary>The main camera with the scene's script on it.</summary>
+	public static T MainCamera<T>(Transform parent) where T : MonoBehaviour => MainCamera(parent).AddComponent<T>();
 
 	/// <summary>Wires every public field of script that the scene has left empty to blank placeholders under parent.</summary>
 	public static T Fill<T>(T script, Transform parent, int count) where T : MonoBehaviour

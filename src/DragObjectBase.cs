@@ -55,6 +55,7 @@ public class DragObjectBase : MonoBehaviour
     private void OnMouseDown()
     {
         this.hits = true;
+        this.ShowDetail();
     }
 
     private void OnMouseUp()

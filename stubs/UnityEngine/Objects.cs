@@ -76,7 +76,7 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public string tag { get => objectTag; set => objectTag = value; }
 		public bool activeSelf => active;
-		public bool activeInHierarchy => !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy => !destroyed && active && (transform.parentTransform is null || transform.parentTransform.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
 		{

@@ -19,21 +19,21 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get => parentTransform == null ? localPos : parentTransform.TransformPoint(localPos);
-			set => localPos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value);
+			get => parentTransform is null ? localPos : parentTransform.TransformPoint(localPos);
+			set => localPos = parentTransform is null ? value : parentTransform.InverseTransformPoint(value);
 		}
 
 		public Quaternion rotation
 		{
-			get => parentTransform == null ? localRot : parentTransform.rotation * localRot;
-			set => localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
+			get => parentTransform is null ? localRot : parentTransform.rotation * localRot;
+			set => localRot = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
 		}
 
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
-		public Vector3 lossyScale => parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl);
+		public Vector3 lossyScale => parentTransform is null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl);
 
-		public Transform root => parentTransform == null ? this : parentTransform.root;
+		public Transform root => parentTransform is null ? this : parentTransform.root;
 
 		public Transform parent
 		{
@@ -48,7 +48,7 @@ namespace UnityEngine
 				value?.children.Add(this);
 				position = pos;
 				rotation = rot;
-				var parentScale = value == null ? Vector3.one : value.lossyScale;
+				var parentScale = value is null ? Vector3.one : value.lossyScale;
 				localScl = new Vector3(Divide(scale.x, parentScale.x), Divide(scale.y, parentScale.y), Divide(scale.z, parentScale.z));
 				World.HierarchyChanged(gameObject, wasActive);
 			}
@@ -63,12 +63,12 @@ namespace UnityEngine
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			var v = localPos + localRot * Vector3.Scale(localScl, p);
-			return parentTransform == null ? v : parentTransform.TransformPoint(v);
+			return parentTransform is null ? v : parentTransform.TransformPoint(v);
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
-			var v = Quaternion.Inverse(localRot) * ((parentTransform == null ? p : parentTransform.InverseTransformPoint(p)) - localPos);
+			var v = Quaternion.Inverse(localRot) * ((parentTransform is null ? p : parentTransform.InverseTransformPoint(p)) - localPos);
 			return new Vector3(Divide(v.x, localScl.x), Divide(v.y, localScl.y), Divide(v.z, localScl.z));
 		}
 

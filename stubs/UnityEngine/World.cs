@@ -235,7 +235,7 @@ namespace UnityEngine
 			if (sceneToLoad is Scene next)
 			{
 				sceneToLoad = null;
-				foreach (var go in objects.Where(o => o.transform.parent == null && !o.kept).ToArray())
+				foreach (var go in objects.Where(o => o.transform.parentTransform is null && !o.kept).ToArray())
 					DestroyNow(go);
 				activeScene = next;
 				SceneManager.RaiseLoaded(next);
@@ -286,7 +286,7 @@ namespace UnityEngine
 
 		static GameObject CloneObject(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name) { active = parent != null && source.active, tag = source.tag };
+			var copy = new GameObject(source.name) { active = !(parent is null) && source.active, tag = source.tag };
 			map[source] = copy;
 			map[source.transform] = copy.transform;
 			var t = copy.transform;
@@ -294,7 +294,7 @@ namespace UnityEngine
 			t.localRot = source.transform.localRot;
 			t.localScl = source.transform.localScl;
 			((RectTransform)t).sizeDelta = ((RectTransform)source.transform).sizeDelta;
-			if (parent != null)
+			if (!(parent is null))
 			{
 				t.parentTransform = parent;
 				parent.children.Add(t);
