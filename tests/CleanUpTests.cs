@@ -134,9 +134,7 @@ public class CleanUpTests : SceneTest
 		Assert.False(level.downstrip.activeSelf);
 		Host.Run(4f);
 		Assert.True(level.done.activeSelf);
-		Tap(() => level.LevelActions("Done"));
-		Host.Run(0.5f);
-		Assert.Equal("LevelComplete", SceneManager.GetActiveScene().name);
+		Done(level.LevelActions);
 	}
 
 	[Fact]

@@ -52,6 +52,7 @@ public class DressUpTests : SceneTest
 		for (int i = 0; i < 4; i++)
 		{
 			Assert.Same(level.lipstickdown[i], level.downobjs[i].GetComponent<Image>().sprite);
+			Assert.Equal(level.lipstickdown[i].rect.height, level.downobjs[i].GetComponent<RectTransform>().sizeDelta.y);
 			Assert.Equal(i % 2 == 1, Locked(level.downobjs[i]));
 		}
 		level.SideObjActions(1);

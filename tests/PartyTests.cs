@@ -107,9 +107,7 @@ public class PartyTests : SceneTest
 		Assert.True(level.mbokeh.activeSelf);
 		Host.Run(4f);
 		Assert.True(level.done.activeSelf);
-		Tap(() => level.LevelActions("Done"));
-		Host.Run(0.5f);
-		Assert.Equal("LevelComplete", SceneManager.GetActiveScene().name);
+		Done(level.LevelActions);
 	}
 
 	[Fact]

@@ -73,9 +73,7 @@ public class PuzzleTests : SceneTest
 		var before = level.alpha.Select(piece => piece.transform.position).ToArray();
 		Host.Key(KeyCode.B);
 		Assert.NotEqual(before, level.alpha.Select(piece => piece.transform.position));
-		Tap(() => level.LevelActions("Done"));
-		Host.Run(0.5f);
-		Assert.Equal("LevelComplete", SceneManager.GetActiveScene().name);
+		Done(level.LevelActions);
 	}
 
 	[Fact]

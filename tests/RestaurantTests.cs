@@ -99,6 +99,12 @@ public class RestaurantTests : SceneTest
 			Host.Move(At(level.mud.gameObject) + new Vector3((i % 2 + 1) * 40f, 0f));
 	}
 
+	void Open(string side)
+	{
+		level.SideActions(side);
+		Host.Run(7f);
+	}
+
 	void Clean()
 	{
 		level.mud.color = new Color(1f, 1f, 1f, 0.03f);
@@ -110,8 +116,7 @@ public class RestaurantTests : SceneTest
 	void BakePizza()
 	{
 		Clean();
-		level.SideActions("Pizza");
-		Host.Run(6f);
+		Open("Pizza");
 		Drag(pizza.downobjs[0], pizza.pizzamain);
 		Host.Press(At(pizza.ovenobj));
 		Host.Release();
@@ -124,8 +129,7 @@ public class RestaurantTests : SceneTest
 	void MakeSalad()
 	{
 		BakePizza();
-		level.SideActions("Veg");
-		Host.Run(7f);
+		Open("Veg");
 		foreach (var veg in salad.downobjs)
 			Drag(veg, salad.bowlmain);
 		salad.VegClicked();
@@ -135,8 +139,7 @@ public class RestaurantTests : SceneTest
 	void ServeIceCream()
 	{
 		MakeSalad();
-		level.SideActions("IceCream");
-		Host.Run(7f);
+		Open("IceCream");
 		Drag(icecream.downobjs[0], icecream.bowlmain);
 		icecream.IceCreamClicked();
 		Host.Run(2.5f);
@@ -170,8 +173,7 @@ public class RestaurantTests : SceneTest
 	public void PizzaIsToppedBakedAndPlated()
 	{
 		Clean();
-		level.SideActions("Pizza");
-		Host.Run(6f);
+		Open("Pizza");
 		Assert.Equal("00:05", pizza.timertext.text);
 		Assert.Equal(new[] { false, true, true, true }, pizza.downobjs.Select(Locked));
 		Host.Press(At(pizza.downobjs[1]));
@@ -211,8 +213,7 @@ public class RestaurantTests : SceneTest
 	public void SaladTakesAllFiveVegetablesBeforeItIsPlated()
 	{
 		BakePizza();
-		level.SideActions("Veg");
-		Host.Run(7f);
+		Open("Veg");
 		for (int i = 0; i < 4; i++)
 		{
 			Drag(salad.downobjs[i], salad.bowlmain);
@@ -235,8 +236,7 @@ public class RestaurantTests : SceneTest
 	public void IceCreamIsScoopedAndServedOnTheThirdPlate()
 	{
 		MakeSalad();
-		level.SideActions("IceCream");
-		Host.Run(7f);
+		Open("IceCream");
 		Assert.Equal(new[] { false, true, true, true }, icecream.downobjs.Select(Locked));
 		Host.Press(At(icecream.downobjs[2]));
 		Host.Release();
@@ -278,8 +278,6 @@ public class RestaurantTests : SceneTest
 		Assert.True(level.love.activeSelf);
 		Host.Run(1f);
 		Assert.True(level.done.activeSelf);
-		Tap(() => level.LevelActions("Done"));
-		Host.Run(0.5f);
-		Assert.Equal("LevelComplete", SceneManager.GetActiveScene().name);
+		Done(level.LevelActions);
 	}
 }

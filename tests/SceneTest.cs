@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -76,6 +77,14 @@ public abstract class SceneTest : IDisposable
 	{
 		EventSystem.current.SetSelectedGameObject(Blank.Obj("button"));
 		handler();
+	}
+
+	/// <summary>Taps a level's Done button; the level-complete screen loads half a second later.</summary>
+	protected static void Done(Action<string> levelActions)
+	{
+		Tap(() => levelActions("Done"));
+		Host.Run(0.5f);
+		Assert.Equal("LevelComplete", SceneManager.GetActiveScene().name);
 	}
 
 	protected static Vector3 At(GameObject go) => Host.ScreenPoint(go.transform.position);

@@ -12,8 +12,6 @@ namespace UnityEngine
 
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-
-		public override string ToString() => string.Format("({0:F1}, {1:F1})", x, y);
 	}
 
 	public struct Vector3
