@@ -211,17 +211,20 @@ namespace UnityEngine
 			if (Input.GetMouseButtonDown(0) && Camera.main != null && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out var hit, float.PositiveInfinity))
 			{
 				pressed = hit.collider.gameObject;
-				foreach (var mb in pressed.components.OfType<MonoBehaviour>().ToArray())
-					if (Runs(mb))
-						Message(mb, "OnMouseDown");
+				SendToPressed("OnMouseDown");
 			}
 			if (Input.GetMouseButtonUp(0) && pressed != null)
 			{
-				foreach (var mb in pressed.components.OfType<MonoBehaviour>().ToArray())
-					if (Runs(mb))
-						Message(mb, "OnMouseUp");
+				SendToPressed("OnMouseUp");
 				pressed = null;
 			}
+		}
+
+		static void SendToPressed(string message)
+		{
+			foreach (var mb in pressed.components.OfType<MonoBehaviour>().ToArray())
+				if (Runs(mb))
+					Message(mb, message);
 		}
 
 		static void EndOfFrame()
