@@ -179,6 +179,7 @@ public class CallBAcksVideoInapps : MonoBehaviour
         if (dataa == "bribevia393")
         {
             PlayerPrefs.SetInt("LevelsUnlocked", 9);
+            PlayerPrefs.SetInt("ttlevels", 1);
 
             GirlGameConfigs.jarToast("All Level Unlocked...Go to menu and come back..");
         }

@@ -331,10 +331,6 @@ public class Level7 : MonoBehaviour {
 						print("I am a ribbon");
 						iTween.MoveTo(createdobject, iTween.Hash("x", ribbonspos[i].x, "y", ribbonspos[i].y, "time", 0.5f));
 						iTween.ScaleTo(createdobject, iTween.Hash("x", ribbonsscale[i].x, "y", ribbonsscale[i].y, "time", 0.5f));
-						// This also runs when a ribbon is released without being placed; with
-						// ribbonscount at 1 or more it shows Done again, and above 1 it sends back
-						// oldribbon.
-						CheckRibbonCount();
 					}
 				}
 			}

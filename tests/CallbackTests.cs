@@ -53,12 +53,8 @@ public class CallbackTests : SceneTest
 		int activated = text.IndexOf("Successfully Promo Code activated..!"), used = text.IndexOf("Promo Code already used..!");
 		Assert.True(activated >= 0 && used > activated && text.IndexOf("Promo Code Invalid..!") > used);
 
-		Scenes.LevelSelection();
-		Host.Step();
 		callbacks.onPromoCodeCallBack("bribevia393");
 		Assert.Contains("All Level Unlocked", log.ToString());
-		SceneManager.LoadScene("Menu");
-		Host.Step();
 		var map = Scenes.LevelSelection();
 		Host.Step();
 		Assert.All(map.levels, tile => Assert.True(tile.activeSelf));

@@ -58,6 +58,9 @@ public class PartyTests : SceneTest
 		Assert.Equal(1, Level7.ribbonnum);
 		Assert.Same(level.ribbonsholder.transform, level.ribbons[0].transform.parent);
 		Assert.True(level.ribbons[0].GetComponent<BoxCollider>().enabled);
+		Drag(level.ribbons[2], level.ribbons[2]);
+		Assert.Same(level.dribbon.transform, level.ribbons[1].transform.parent);
+		Assert.Equal(1, Level7.ribbonnum);
 		Tap(() => level.LevelActions("Done"));
 		Assert.True(level.finaleffect.activeSelf);
 		Host.Run(3f);
