@@ -1,9 +1,11 @@
 // Small working replacement for the iTween tween library, written from its calls in src/. Each call
 // adds a tween to the object, which runs with the object's frames (none while it is inactive).
 // Keys are case-insensitive; unknown keys are ignored; a finished tween leaves the value exactly at
-// its end; tweens on one object run side by side.
+// its end. Tweens of different types on one object run side by side; a tween that begins running
+// ends the running ones of its type and method, or is dropped if one has exactly its arguments.
 using System;
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
@@ -22,6 +24,7 @@ public class iTween : MonoBehaviour
 	readonly bool[] axes = new bool[3];
 	Vector3 amount, from, end;
 	bool configured, started;
+	Hashtable args;
 
 	public static Hashtable Hash(params object[] args)
 	{
@@ -64,6 +67,7 @@ public class iTween : MonoBehaviour
 			tween.Value = tween.from;
 			tween.fromFixed = true;
 		}
+		tween.args = args;
 		tween.configured = true;
 	}
 
@@ -116,6 +120,15 @@ public class iTween : MonoBehaviour
 		if (!started)
 		{
 			started = true;
+			var running = gameObject.components.OfType<iTween>().Where(t => t != this && t.started && t.configured && t.kind == kind && t.add == add).ToArray();
+			bool repeated = running.Any(t => t.args.Count == args.Count && args.Keys.Cast<object>().All(k => Equals(t.args[k], args[k])));
+			foreach (var tween in repeated ? new[] { this } : running)
+			{
+				tween.configured = false;
+				Destroy(tween);
+			}
+			if (!configured)
+				return;
 			if (!fromFixed)
 			{
 				from = Value;

@@ -36,6 +36,7 @@ public class PartyTests : SceneTest
 		level.flowersholder = level.flowers[0].transform.parent.gameObject;
 		level.butterfliesholder = level.butterflies[0].transform.parent.gameObject;
 		level.ribbonsholder = level.ribbons[0].transform.parent.gameObject;
+		Blank.Hidden(level.finaleffect);
 		SwitchOn(level);
 		Host.Run(7f);
 
@@ -54,13 +55,17 @@ public class PartyTests : SceneTest
 		Drag(level.ribbons[0], level.round);
 		Assert.True(level.done.activeSelf);
 		Assert.Equal(0, Level7.ribbonnum);
+		Host.Run(0.25f);
 		Drag(level.ribbons[1], level.round);
 		Assert.Equal(1, Level7.ribbonnum);
 		Assert.Same(level.ribbonsholder.transform, level.ribbons[0].transform.parent);
 		Assert.True(level.ribbons[0].GetComponent<BoxCollider>().enabled);
 		Drag(level.ribbons[2], level.ribbons[2]);
+		Host.Run(1f);
 		Assert.Same(level.dribbon.transform, level.ribbons[1].transform.parent);
 		Assert.Equal(1, Level7.ribbonnum);
+		Assert.Equal(level.ribbonspos[0].x, level.ribbons[0].transform.position.x, 3);
+		Assert.Equal(level.ribbonspos[0].y, level.ribbons[0].transform.position.y, 3);
 		Tap(() => level.LevelActions("Done"));
 		Assert.True(level.finaleffect.activeSelf);
 		Host.Run(3f);

@@ -96,7 +96,7 @@ public class PuzzleTests : SceneTest
 			piece.gameObject.AddComponent<BoxCollider>();
 			piece.GetComponent<RectTransform>().sizeDelta = new Vector2(80f, 80f);
 		}
-		Blank.Hidden(puzzle.boyobj, puzzle.girlobj, puzzle.niceobj, puzzle.done, puzzle.downobj);
+		Blank.Hidden(puzzle.boyobj, puzzle.girlobj, puzzle.niceobj, puzzle.done, puzzle.downobj, level.finaleffect);
 		Blank.Kids(level.sidebg, 1);
 		SwitchOn(level);
 		Host.Run(6f);

@@ -38,7 +38,7 @@ public class RestaurantTests : SceneTest
 		Blank.Kids(level.girltext, 6).SetActive(false);
 		Blank.Kids(level.boytext, 6).SetActive(false);
 		Blank.Kids(level.helpimg, 1).transform.GetChild(0).gameObject.AddComponent<Text>();
-		Blank.Hidden(level.scrub, level.love, level.done, level.helparrow2, level.helparrow3, level.helparrow4);
+		Blank.Hidden(level.scrub, level.love, level.done, level.completeeffect, level.helparrow2, level.helparrow3, level.helparrow4);
 
 		pizza = Panel<PizzaPanel>("Pizzapanel", 4);
 		pizza.mainobj = level.gameObject;
