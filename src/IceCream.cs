@@ -18,6 +18,7 @@ public class IceCream : MonoBehaviour {
 	public Sprite[] icecreamsprites;
 	public GameObject createdobject;
 	int num; 
+	int placednum;
 	bool icecreamcreated;
 	void Awake () {
 		instance = this;
@@ -122,6 +123,7 @@ public class IceCream : MonoBehaviour {
 						}
 						icecreamelements [num].SetActive (true);
 						icecreamelements [num].gameObject.transform.localPosition = new Vector3 (uppos [num].x, uppos [num].y, 0);
+						placednum = num;
 						icecreamcreated = true;
 						// Clearing the drag here stops the mouse-up handler from hiding the
 						// flavour just placed in the bowl.
@@ -142,12 +144,13 @@ public class IceCream : MonoBehaviour {
 		}
 	}
 	public void IceCreamClicked(){
-		// Does nothing until a flavour has been dropped in the bowl.
+		// Does nothing until a flavour has been dropped in the bowl, and serves it only once.
 		if (icecreamcreated) {
+			icecreamcreated = false;
 			icecreamhelp.SetActive (false);
-			icecreamelements [num].SetActive (false);
-			bowlmain.gameObject.GetComponent<Image> ().sprite = icecreamsprites[num];
-			bowlmain.gameObject.GetComponent<RectTransform> ().sizeDelta = new Vector2 (icecreamsprites[num].rect.width, icecreamsprites[num].rect.height);
+			icecreamelements [placednum].SetActive (false);
+			bowlmain.gameObject.GetComponent<Image> ().sprite = icecreamsprites[placednum];
+			bowlmain.gameObject.GetComponent<RectTransform> ().sizeDelta = new Vector2 (icecreamsprites[placednum].rect.width, icecreamsprites[placednum].rect.height);
 			StartCoroutine ("MakeChild");
 		}
 	}

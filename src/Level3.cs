@@ -256,6 +256,7 @@ public class Level3 : MonoBehaviour
 							}
 							else if (createdobject == plates[2] && num == 2)
 							{
+								createdobject.GetComponent<BoxCollider>().enabled = false;
 								print("ok2");
 								iTween.ScaleTo(plates[2].gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", 0.01f));
 								iTween.MoveTo(plates[2], iTween.Hash("x", 0, "y", 0, "time", 0.01f, "islocal", true));
@@ -640,9 +641,10 @@ public class Level3 : MonoBehaviour
 		PlayImagination();
 		yield return new WaitForSeconds(3.0f);
 		girltext.SetActive(false);
-		// num 3 accepts plates[2] again, this time for the girl's order. The bbig collider is
-		// turned off so the plate is no longer caught by the boy.
+		// num 3 accepts plates[2] again, this time for the girl's order, so its collider is back
+		// on. The bbig collider is turned off so the plate is no longer caught by the boy.
 		num = 3;
+		plates[2].GetComponent<BoxCollider>().enabled = true;
 		bbig.GetComponent<BoxCollider>().enabled = false;
 		plates[2].transform.parent = girl.transform;
 		gsmall.SetActive(true);

@@ -32,6 +32,7 @@ public class PizzaPanel : MonoBehaviour
     public static PizzaPanel instance;
 	public GameObject createdobject;
 	int num;
+	int placednum;
 	bool pizzacreated;
 	bool pizzareturned;
 	public GameObject pizzahelp;
@@ -88,7 +89,8 @@ public class PizzaPanel : MonoBehaviour
             ovenobj.GetComponent<RectTransform>().sizeDelta = new Vector2(ovenglass[i].rect.width, ovenglass[i].rect.height);
             i++;
         }
-        StartCoroutine("CloseGlass");
+        if (!pizzareturned)
+            StartCoroutine("CloseGlass");
     }
 
 
@@ -144,13 +146,13 @@ public class PizzaPanel : MonoBehaviour
                 {
                     if (hit.collider.gameObject.name == "pizzamain")
                     {
-                        pizzaelements[num].SetActive(false);
+                        pizzaelements[placednum].SetActive(false);
                         GetComponent<AudioSource>().clip = selectsound; GetComponent<AudioSource>().Play();
                         pizzahelp.SetActive(false);
-                        // The baked sprite is chosen by num, the last topping tapped, so
+                        // The baked sprite is chosen by placednum, the topping on the pizza, so
                         // pizzasprites must line up index for index with downobjs.
-                        pizzamain.gameObject.GetComponent<Image>().sprite = pizzasprites[num];
-                        pizzamain.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(pizzasprites[num].rect.width, pizzasprites[num].rect.height);
+                        pizzamain.gameObject.GetComponent<Image>().sprite = pizzasprites[placednum];
+                        pizzamain.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(pizzasprites[placednum].rect.width, pizzasprites[placednum].rect.height);
                         StartCoroutine("MakeChild");
                     }
                 }
@@ -184,6 +186,7 @@ public class PizzaPanel : MonoBehaviour
                         }
                         pizzaelements[num].SetActive(true);
                         pizzaelements[num].gameObject.transform.localPosition = new Vector3(hit.collider.gameObject.transform.localPosition.x, 5, 0);
+                        placednum = num;
                         pizzacreated = true;
                         Invoke("ShowOvenhelp", 1);
 						// Clearing createdobject here keeps the mouse-up handler from hiding the

@@ -188,6 +188,8 @@ public class RestaurantTests : SceneTest
 		Drag(pizza.downobjs[0], pizza.pizzamain);
 		Assert.True(pizza.pizzaelements[0].activeSelf);
 		Assert.Equal(5f, pizza.pizzaelements[0].transform.localPosition.y, 3);
+		Host.Press(At(pizza.downobjs[2]));
+		Host.Release();
 
 		Host.Press(At(pizza.ovenobj));
 		Host.Release();
@@ -202,6 +204,7 @@ public class RestaurantTests : SceneTest
 		Host.Press(At(pizza.pizzamain));
 		Host.Release();
 		Assert.Same(pizza.pizzasprites[0], pizza.pizzamain.GetComponent<Image>().sprite);
+		Assert.False(pizza.pizzaelements[0].activeSelf);
 		Host.Run(1f);
 		Assert.Same(level.plates[1].transform, pizza.pizzamain.transform.parent);
 		Assert.False(level.Pizzapanel.activeSelf);
@@ -244,9 +247,15 @@ public class RestaurantTests : SceneTest
 		Drag(icecream.downobjs[2], icecream.bowlmain);
 		Assert.True(icecream.icecreamelements[2].activeSelf);
 		Assert.True(icecream.icecreamhelp.activeSelf);
+		Host.Press(At(icecream.downobjs[0]));
+		Host.Release();
+		level.completeeffect1.name = "icecreameffect";
+		icecream.IceCreamClicked();
 		icecream.IceCreamClicked();
 		Assert.Same(icecream.icecreamsprites[2], icecream.bowlmain.GetComponent<Image>().sprite);
 		Host.Run(2.5f);
+		GameObject.Find("icecreameffect(Clone)").name = "served";
+		Assert.Null(GameObject.Find("icecreameffect(Clone)"));
 		Assert.Same(level.plates[2].transform, icecream.bowlmain.transform.parent);
 		Assert.False(icecream);
 		Assert.Equal(0, level.num);
