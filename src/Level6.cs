@@ -337,8 +337,11 @@ public class Level6 : MonoBehaviour
 				this.fireestinguisher.SetActive(true);
 				this.fireestinguisher.transform.localScale = Vector3.one;
 				this.fireestinguisher.transform.GetChild(0).gameObject.SetActive(true);
-				base.GetComponent<AudioSource>().clip = this.fireestinguishersound;
-				base.GetComponent<AudioSource>().Play();
+				if (base.GetComponent<AudioSource>().clip != this.fireestinguishersound)
+				{
+					base.GetComponent<AudioSource>().clip = this.fireestinguishersound;
+					base.GetComponent<AudioSource>().Play();
+				}
 				base.GetComponent<AudioSource>().loop = true;
 				for (int i = 0; i < this.flames.Length; i++)
 				{
@@ -387,6 +390,8 @@ public class Level6 : MonoBehaviour
 							this.firecompleted = true;
 							this.CheckAllObjs();
 							base.StartCoroutine("ShowVaccumHelp");
+							// The tool is let go, so nothing below may read createdobject this frame.
+							return;
 						}
 					}
 				}

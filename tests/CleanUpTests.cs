@@ -78,8 +78,6 @@ public class CleanUpTests : SceneTest
 		Host.Step(100);
 		Host.Release();
 		Assert.True(level.firecompleted);
-		Assert.Contains("at Level6.Update()", Host.exceptions.Single());
-		expectedExceptions = 1;
 		Assert.Equal(Vector3.zero, fire.transform.localScale);
 		Host.Run(8f);
 
@@ -133,6 +131,8 @@ public class CleanUpTests : SceneTest
 		Assert.Equal(7, puzzle.totalcount);
 		Assert.False(level.downstrip.activeSelf);
 		Host.Run(4f);
+		Assert.Equal(puzzle.dummyobjs[0].transform.position.x, puzzle.mainobjs[0].transform.position.x, 3);
+		Assert.Equal(puzzle.dummyobjs[0].transform.position.y, puzzle.mainobjs[0].transform.position.y, 3);
 		Assert.True(level.done.activeSelf);
 		Done(level.LevelActions);
 	}
