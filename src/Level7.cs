@@ -230,7 +230,7 @@ public class Level7 : MonoBehaviour {
 								Instantiate(effect, dleaves[i].transform.position, Quaternion.identity);
 								createdobject.GetComponent<BoxCollider>().enabled = false;
 								createdobject.transform.parent = dleaves[i].transform;
-								iTween.MoveTo(leaves[i], iTween.Hash("x", dleaves[i].transform.position.x, "y", dleaves[i].transform.position.y, "islocal", true));
+								iTween.MoveTo(leaves[i], iTween.Hash("x", 0, "y", 0, "islocal", true));
 								leavescount++;
 								CheckLeavesCount();
 								createdobject = null;
@@ -244,7 +244,7 @@ public class Level7 : MonoBehaviour {
 								Instantiate(effect, dflowers[i].transform.position, Quaternion.identity);
 								createdobject.GetComponent<BoxCollider>().enabled = false;
 								createdobject.transform.parent = dflowers[i].transform;
-								iTween.MoveTo(flowers[i], iTween.Hash("x", dflowers[i].transform.position.x, "y", dflowers[i].transform.position.y, "islocal", true));
+								iTween.MoveTo(flowers[i], iTween.Hash("x", 0, "y", 0, "islocal", true));
 								flowerscount++;
 								CheckFlowersCount();
 								createdobject = null;
@@ -258,7 +258,7 @@ public class Level7 : MonoBehaviour {
 								Instantiate(effect, dbutterflies[i].transform.position, Quaternion.identity);
 								createdobject.GetComponent<BoxCollider>().enabled = false;
 								createdobject.transform.parent = dbutterflies[i].transform;
-								iTween.MoveTo(butterflies[i], iTween.Hash("x", dbutterflies[i].transform.position.x, "y", dbutterflies[i].transform.position.y, "islocal", true));
+								iTween.MoveTo(butterflies[i], iTween.Hash("x", 0, "y", 0, "islocal", true));
 								butterfliescount++;
 								CheckButterFliesCount();
 								createdobject = null;
@@ -281,7 +281,7 @@ public class Level7 : MonoBehaviour {
 								createdobject.GetComponent<BoxCollider>().enabled = false;
 								createdobject.transform.parent = dribbon.transform;
 								ribbonno = i;
-								iTween.MoveTo(ribbons[i], iTween.Hash("x", dribbon.transform.position.x, "y", dribbon.transform.position.y, "islocal", true));
+								iTween.MoveTo(ribbons[i], iTween.Hash("x", 0, "y", 0, "islocal", true));
 								ribbonscount++;
 								CheckRibbonCount();
 								createdobject = null;

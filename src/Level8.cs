@@ -142,7 +142,7 @@ public class Level8 : MonoBehaviour {
 									createdobject.transform.parent = dobjs[i].transform;
 									objs[j].GetComponent<BoxCollider>().enabled = false;
 									dobjs[i].GetComponent<BoxCollider>().enabled = false;
-									iTween.MoveTo (objs[j], iTween.Hash ("x", dobjs[i].transform.position.x, "y", dobjs[i].transform.position.y,"islocal",true));
+									iTween.MoveTo (objs[j], iTween.Hash ("x", 0, "y", 0,"islocal",true));
 									iTween.RotateTo(objs[j], iTween.Hash ("x", dobjs[i].transform.eulerAngles.x, "y", dobjs[i].transform.eulerAngles.y, "z", dobjs[i].transform.eulerAngles.z));
 									CheckTotalCount ();
 									PlayPlacedSound ();
@@ -167,7 +167,7 @@ public class Level8 : MonoBehaviour {
 										createdobject.transform.parent = dobjs[i].transform;
 										objs[i].GetComponent<BoxCollider>().enabled = false;
 										dobjs[i].GetComponent<BoxCollider>().enabled = false;
-										iTween.MoveTo (objs[i], iTween.Hash ("x", dobjs[i].transform.position.x, "y", dobjs[i].transform.position.y,"islocal",true));
+										iTween.MoveTo (objs[i], iTween.Hash ("x", 0, "y", 0,"islocal",true));
 										iTween.RotateTo(objs[i], iTween.Hash ("x", dobjs[i].transform.eulerAngles.x, "y", dobjs[i].transform.eulerAngles.y, "z", dobjs[i].transform.eulerAngles.z));
 										CheckTotalCount ();
 										PlayPlacedSound ();
