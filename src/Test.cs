@@ -33,9 +33,9 @@ public class Test : MonoBehaviour {
 		}
 		if(Input.GetMouseButton(0))
 		{
-			// Uses viewport coordinates (0..1) as a world position, and t2 must be assigned before
-			// the first held frame.
-			t2.gameObject.transform.position = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+			// The copy keeps its depth, and t2 must be assigned before the first held frame.
+			Vector3 p = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			t2.gameObject.transform.position = new Vector3(p.x, p.y, t2.transform.position.z);
 			print(Camera.main.ScreenToViewportPoint(Input.mousePosition));
 		}
 	

@@ -93,7 +93,8 @@ public class PointerTests : SceneTest
 		Assert.Equal("t1(Clone)", test.t2.name);
 		Assert.Contains("working", log.ToString());
 		Host.Move(new Vector3(500f, 150f));
-		Assert.Equal(new Vector3(0.5f, 0.25f, 0f).ToString(), test.t2.transform.position.ToString());
+		var pointer = World(Input.mousePosition);
+		Assert.Equal(new Vector3(pointer.x, pointer.y, 0f), test.t2.transform.position);
 		Host.Release();
 	}
 }
