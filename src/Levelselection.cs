@@ -101,17 +101,17 @@ public class LevelSelection : MonoBehaviour
 		// needs at least 10 entries and movingdest at least 9, because indexes up to 9 and 8 are
 		// used.
 		iTween.MoveTo(movingobjs[0],iTween.Hash("x",movingdest[0].transform.localPosition.x,"y",movingdest[0].transform.localPosition.y,"islocal",true,"time",60,"looptype",iTween.LoopType.loop));
-		iTween.MoveTo(movingobjs[1],iTween.Hash("x",movingdest[1].transform.localPosition.x,"y",movingdest[1].transform.localPosition.y,"islocal",true,"time",60,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.easeInBack));
-		iTween.MoveTo(movingobjs[2],iTween.Hash("x",movingdest[2].transform.localPosition.x,"y",movingdest[2].transform.localPosition.y,"islocal",true,"time",90,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.linear));
-		iTween.MoveTo(movingobjs[3],iTween.Hash("x",movingdest[3].transform.localPosition.x,"y",movingdest[3].transform.localPosition.y,"islocal",true,"time",90,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.linear));
-		iTween.MoveTo(movingobjs[4],iTween.Hash("x",movingdest[4].transform.localPosition.x,"y",movingdest[4].transform.localPosition.y,"islocal",true,"time",30,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.linear));
+		iTween.MoveTo(movingobjs[1],iTween.Hash("x",movingdest[1].transform.localPosition.x,"y",movingdest[1].transform.localPosition.y,"islocal",true,"time",60,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.easeInBack));
+		iTween.MoveTo(movingobjs[2],iTween.Hash("x",movingdest[2].transform.localPosition.x,"y",movingdest[2].transform.localPosition.y,"islocal",true,"time",90,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.linear));
+		iTween.MoveTo(movingobjs[3],iTween.Hash("x",movingdest[3].transform.localPosition.x,"y",movingdest[3].transform.localPosition.y,"islocal",true,"time",90,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.linear));
+		iTween.MoveTo(movingobjs[4],iTween.Hash("x",movingdest[4].transform.localPosition.x,"y",movingdest[4].transform.localPosition.y,"islocal",true,"time",30,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.linear));
 		// Objects 6 and 9 share destination 4 with object 4 but start 4 and 9 seconds later, which
 		// staggers them along the same path.
-		iTween.MoveTo(movingobjs[6],iTween.Hash("x",movingdest[4].transform.localPosition.x,"y",movingdest[4].transform.localPosition.y,"islocal",true,"time",30,"delay",4,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.linear));
-		iTween.MoveTo(movingobjs[9],iTween.Hash("x",movingdest[4].transform.localPosition.x,"y",movingdest[4].transform.localPosition.y,"islocal",true,"time",30,"delay",9,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.linear));
-		iTween.MoveTo(movingobjs[5],iTween.Hash("x",movingdest[5].transform.localPosition.x,"y",movingdest[5].transform.localPosition.y,"islocal",true,"time",60,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.linear));
-		iTween.MoveTo(movingobjs[7],iTween.Hash("x",movingdest[5].transform.localPosition.x,"y",movingdest[5].transform.localPosition.y,"islocal",true,"time",60,"delay",7,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.linear));
-		iTween.MoveTo(movingobjs[8],iTween.Hash("x",movingdest[8].transform.localPosition.x,"y",movingdest[8].transform.localPosition.y,"islocal",true,"time",60,"delay",13,"looptype",iTween.LoopType.loop,"easeTye",iTween.EaseType.linear));
+		iTween.MoveTo(movingobjs[6],iTween.Hash("x",movingdest[4].transform.localPosition.x,"y",movingdest[4].transform.localPosition.y,"islocal",true,"time",30,"delay",4,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.linear));
+		iTween.MoveTo(movingobjs[9],iTween.Hash("x",movingdest[4].transform.localPosition.x,"y",movingdest[4].transform.localPosition.y,"islocal",true,"time",30,"delay",9,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.linear));
+		iTween.MoveTo(movingobjs[5],iTween.Hash("x",movingdest[5].transform.localPosition.x,"y",movingdest[5].transform.localPosition.y,"islocal",true,"time",60,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.linear));
+		iTween.MoveTo(movingobjs[7],iTween.Hash("x",movingdest[5].transform.localPosition.x,"y",movingdest[5].transform.localPosition.y,"islocal",true,"time",60,"delay",7,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.linear));
+		iTween.MoveTo(movingobjs[8],iTween.Hash("x",movingdest[8].transform.localPosition.x,"y",movingdest[8].transform.localPosition.y,"islocal",true,"time",60,"delay",13,"looptype",iTween.LoopType.loop,"easeType",iTween.EaseType.linear));
 
 
 	}
