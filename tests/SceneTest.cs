@@ -13,9 +13,6 @@ public abstract class SceneTest : IDisposable
 	readonly TextWriter console = Console.Out;
 	protected readonly StringWriter log = new StringWriter();
 
-	/// <summary>How many exceptions the scripts are known to throw in the test; the engine logs them and goes on.</summary>
-	protected int expectedExceptions;
-
 	protected SceneTest()
 	{
 		Host.Reset();
@@ -102,7 +99,7 @@ public abstract class SceneTest : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
-		Assert.True(Host.exceptions.Count == expectedExceptions, string.Join("\n", Host.exceptions));
+		Assert.True(Host.exceptions.Count == 0, string.Join("\n", Host.exceptions));
 		Host.Reset();
 	}
 }
