@@ -131,8 +131,7 @@ public class CleanUpTests : SceneTest
 		Assert.Equal(7, puzzle.totalcount);
 		Assert.False(level.downstrip.activeSelf);
 		Host.Run(4f);
-		Assert.Equal(puzzle.dummyobjs[0].transform.position.x, puzzle.mainobjs[0].transform.position.x, 3);
-		Assert.Equal(puzzle.dummyobjs[0].transform.position.y, puzzle.mainobjs[0].transform.position.y, 3);
+		OnSpot(puzzle.dummyobjs[0], puzzle.mainobjs[0]);
 		Assert.True(level.done.activeSelf);
 		Done(level.LevelActions);
 	}

@@ -53,8 +53,7 @@ public class PartyTests : SceneTest
 			Host.Run(4.5f);
 			Assert.All(next, piece => Assert.True(piece.activeInHierarchy));
 		}
-		Assert.Equal(level.dleaves[0].transform.position.x, level.leaves[0].transform.position.x, 3);
-		Assert.Equal(level.dleaves[0].transform.position.y, level.leaves[0].transform.position.y, 3);
+		OnSpot(level.dleaves[0], level.leaves[0]);
 		Assert.False(level.done.activeSelf);
 		Drag(level.ribbons[0], level.round);
 		Assert.True(level.done.activeSelf);
@@ -70,8 +69,7 @@ public class PartyTests : SceneTest
 		Assert.Equal(1, Level7.ribbonnum);
 		Assert.Equal(level.ribbonspos[0].x, level.ribbons[0].transform.position.x, 3);
 		Assert.Equal(level.ribbonspos[0].y, level.ribbons[0].transform.position.y, 3);
-		Assert.Equal(level.dribbon.transform.position.x, level.ribbons[1].transform.position.x, 3);
-		Assert.Equal(level.dribbon.transform.position.y, level.ribbons[1].transform.position.y, 3);
+		OnSpot(level.dribbon, level.ribbons[1]);
 		Tap(() => level.LevelActions("Done"));
 		Assert.True(level.finaleffect.activeSelf);
 		Host.Run(3f);
@@ -111,11 +109,8 @@ public class PartyTests : SceneTest
 		Assert.True(level.cakeholder.activeSelf);
 		level.CakeActions(1);
 		Host.Run(1f);
-		foreach (var (piece, spot) in new[] { (0, 0), (5, 14) })
-		{
-			Assert.Equal(level.dobjs[spot].transform.position.x, level.objs[piece].transform.position.x, 3);
-			Assert.Equal(level.dobjs[spot].transform.position.y, level.objs[piece].transform.position.y, 3);
-		}
+		OnSpot(level.dobjs[0], level.objs[0]);
+		OnSpot(level.dobjs[14], level.objs[5]);
 		Assert.True(level.cakes[1].activeSelf && level.giftbutton.activeSelf);
 		level.Gift();
 		Host.Run(3f);

@@ -86,6 +86,13 @@ public abstract class SceneTest : IDisposable
 
 	protected static Vector3 At(GameObject go) => Host.ScreenPoint(go.transform.position);
 
+	/// <summary>Asserts that a placed piece shows on its spot.</summary>
+	protected static void OnSpot(GameObject spot, GameObject piece)
+	{
+		Assert.Equal(spot.transform.position.x, piece.transform.position.x, 3);
+		Assert.Equal(spot.transform.position.y, piece.transform.position.y, 3);
+	}
+
 	/// <summary>Runs frames until condition holds, failing after seconds.</summary>
 	protected static void Until(Func<bool> condition, float seconds = 10f)
 	{
