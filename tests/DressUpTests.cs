@@ -32,8 +32,6 @@ public class DressUpTests : SceneTest
 		}
 	}
 
-	static bool Locked(GameObject item) => item.transform.GetChild(0).gameObject.activeSelf;
-
 	static Sprite Worn(GameObject layer) => layer.GetComponent<Image>().enabled ? layer.GetComponent<Image>().sprite : null;
 
 	[Fact]

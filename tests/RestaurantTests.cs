@@ -91,8 +91,6 @@ public class RestaurantTests : SceneTest
 		Host.Release();
 	}
 
-	static bool Locked(GameObject item) => item.transform.GetChild(0).gameObject.activeSelf;
-
 	void Scrub(int moves)
 	{
 		for (int i = 0; i < moves && level.mud.color.a > 0f; i++)

@@ -60,6 +60,9 @@ public abstract class SceneTest : IDisposable
 		return items;
 	}
 
+	/// <summary>Whether an item's lock badge, its child 0, shows.</summary>
+	protected static bool Locked(GameObject item) => item.transform.GetChild(0).gameObject.activeSelf;
+
 	protected static void Drag(GameObject from, GameObject to)
 	{
 		Host.Press(At(from));
