@@ -78,10 +78,9 @@ public class Level4 : MonoBehaviour
         for (int lp = 0; lp < totnum.Length; lp++)
         {
 
-            int d = totnum[lp];
             // Piece lp is placed at scatter slot totnum[lp], which is also where a wrong drop
             // sends it back.
-            alpha[lp].transform.position = pos[0].gameObject.GetComponent<scrampos>().pos[d].position;
+            alpha[lp].transform.position = pos[0].gameObject.GetComponent<scrampos>().pos[totnum[lp]].position;
             alpha[lp].transform.position = new Vector3(alpha[lp].transform.position.x, alpha[lp].transform.position.y, 0);
         }
     }
@@ -111,10 +110,9 @@ public class Level4 : MonoBehaviour
             {
                 print("ok");
                 dummy = hit.collider.gameObject;
-                string neww = (dummy.gameObject.name).ToString();
                 // Pieces are named "1", "2" and so on; a non-numeric name on a Player-tagged
                 // object throws here.
-                n1 = int.Parse(neww) - 1;
+                n1 = int.Parse(dummy.gameObject.name) - 1;
                 print(n1);
                 drag = true;
             }
@@ -132,8 +130,7 @@ public class Level4 : MonoBehaviour
                 if (Physics.Raycast(dummy.transform.position, fwd1, out hit1, 100))
                 {
                     print(hit1.collider.gameObject.name);
-                    string neww = (dummy.gameObject.name).ToString();
-                    n1 = int.Parse(neww) - 1;
+                    n1 = int.Parse(dummy.gameObject.name) - 1;
                     print(n1);
                     // Every collider hit while dragging must carry Level4Element, or this throws.
                     hit1.collider.gameObject.GetComponent<Level4Element>().LevelImage(n1, dummy);

@@ -705,11 +705,10 @@ public class Level6 : MonoBehaviour
 		{
 			this.time1 = 0.3f;
 			this.holder.transform.localPosition += new Vector3(200f, 0f, 0f);
-			float x = this.holder.transform.localPosition.x - 200f;
 			iTween.MoveFrom(this.holder, iTween.Hash(new object[]
 			{
 				"x",
-				x,
+				this.holder.transform.localPosition.x - 200f,
 				"islocal",
 				true,
 				"time",
@@ -739,11 +738,10 @@ public class Level6 : MonoBehaviour
 		{
 			this.time1 = 0.3f;
 			this.holder.transform.localPosition -= new Vector3(200f, 0f, 0f);
-			float x = this.holder.transform.localPosition.x + 200f;
 			iTween.MoveFrom(this.holder, iTween.Hash(new object[]
 			{
 				"x",
-				x,
+				this.holder.transform.localPosition.x + 200f,
 				"islocal",
 				true,
 				"time",

@@ -101,7 +101,7 @@ public class Level6Puzzle : MonoBehaviour {
 									mainobjs[i].transform.localScale = Vector3.one;
 									iTween.MoveTo(mainobjs[i], iTween.Hash("x", 0, "y", 0, "islocal", true));
 									mainobjs[i].transform.rotation = dummyobjs[i].transform.rotation;
-									GameObject effectn = Instantiate(effect, dummyobjs[i].transform.position - new Vector3(0, 0.2f, 0), Quaternion.identity) as GameObject;
+									GameObject effectn = Instantiate(effect, dummyobjs[i].transform.position - new Vector3(0, 0.2f, 0), Quaternion.identity);
 									effectn.transform.localPosition = new Vector3(effectn.transform.position.x, effectn.transform.position.y, 0);
 									totalcount++;
 									createdobject = null;

@@ -150,7 +150,7 @@ public class Level8 : MonoBehaviour {
 									print ("working"+ i);
 									// The burst spawns 0.2 units below the spot, and its z is then
 									// set to 0.
-									GameObject cloned = Instantiate(effect, dobjs[i].transform.position - new Vector3(0,0.2f,0), Quaternion.identity)as GameObject;
+									GameObject cloned = Instantiate(effect, dobjs[i].transform.position - new Vector3(0,0.2f,0), Quaternion.identity);
 									cloned.transform.localPosition = new Vector3(cloned.transform.position.x,cloned.transform.position.y,0);
 									PlayShineSound ();
 									// Returning here ends this frame's matching, so one drag never
@@ -172,7 +172,7 @@ public class Level8 : MonoBehaviour {
 										CheckTotalCount ();
 										PlayPlacedSound ();
 										createdobject = null;
-										GameObject cloned1 = Instantiate(effect, dobjs[i].transform.position - new Vector3(0,0.2f,0), Quaternion.identity)as GameObject;
+										GameObject cloned1 = Instantiate(effect, dobjs[i].transform.position - new Vector3(0,0.2f,0), Quaternion.identity);
 										cloned1.transform.localPosition = new Vector3(cloned1.transform.position.x,cloned1.transform.position.y,0);
 										
 										print ("working"+ i);
@@ -294,7 +294,7 @@ public class Level8 : MonoBehaviour {
 	{
 		// The pressed button gets a springy pop. This needs the UI EventSystem to have a selected
 		// object.
-		GameObject go = EventSystem.current.currentSelectedGameObject as GameObject;
+		GameObject go = EventSystem.current.currentSelectedGameObject;
 		iTween.ScaleFrom (go.gameObject, iTween.Hash ("x", 0.8f, "y", 0.8f, "easeType", iTween.EaseType.spring));
 		
 		if(name1 == "Home")

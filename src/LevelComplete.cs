@@ -75,7 +75,7 @@ public class LevelComplete : MonoBehaviour {
 	}
 	public void LevelCompleteActions(string name1)
 	{
-		GameObject go = EventSystem.current.currentSelectedGameObject as GameObject;
+		GameObject go = EventSystem.current.currentSelectedGameObject;
 		iTween.ScaleFrom (go.gameObject, iTween.Hash ("x", 0.8f, "y", 0.8f, "time",0.5f));
 		
 		if(name1 == "Home")

@@ -26,7 +26,7 @@ public class Test : MonoBehaviour {
 			{
 				if(hit.collider.tag == "Player")
 				{
-					t2 = Instantiate(t1,hit.collider.transform.position,transform.rotation) as GameObject;
+					t2 = Instantiate(t1,hit.collider.transform.position,transform.rotation);
 					print("working");
 				}
 			}

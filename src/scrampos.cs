@@ -13,12 +13,9 @@ public class scrampos : MonoBehaviour
         // children, so every slot is filled.
         pos = new Transform[transform.childCount];
 
-        // GetComponentInChildren checks this object first, so t1 is this object's own Transform.
-        Transform t1 = GetComponentInChildren<Transform>();
-
-        for(int i=0;i<t1.childCount;i++)
+        for(int i=0;i<transform.childCount;i++)
         {
-            pos[i] = t1.GetChild(i);
+            pos[i] = transform.GetChild(i);
         }
     }
 	void Update () {
