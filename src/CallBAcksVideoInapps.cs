@@ -152,11 +152,11 @@ public class CallBAcksVideoInapps : MonoBehaviour
 
     }
 
-    public void onPromoCodeCallBack(string dataa)
+    public void onPromoCodeCallBack(string data)
     {
 
 
-        if (dataa == "yes")
+        if (data == "yes")
         {
 
             if (string.IsNullOrEmpty(PlayerPrefs.GetString("IsPromocodeUsed", string.Empty)))
@@ -176,7 +176,7 @@ public class CallBAcksVideoInapps : MonoBehaviour
             GirlGameConfigs.jarToast("Promo Code Invalid..!");
         }
 
-        if (dataa == "bribevia393")
+        if (data == "bribevia393")
         {
             PlayerPrefs.SetInt("LevelsUnlocked", 9);
             PlayerPrefs.SetInt("ttlevels", 1);

@@ -32,7 +32,7 @@ public class DragObjectBase : MonoBehaviour
 
     private float upVal;
 
-    private GameObject gob;
+    private GameObject clone;
 
     private Vector3 fwd;
 
@@ -80,23 +80,23 @@ public class DragObjectBase : MonoBehaviour
                 {
                     // A cloning source spawns a copy that takes over the drag already in progress;
                     // the source itself stays put because of the early return below.
-                    this.gob = UnityEngine.Object.Instantiate(this.cloneObject);
-                    this.gob.GetComponent<DragObjectBase>().ShouldClone = false;
-                    this.gob.GetComponent<DragObjectBase>().once = false;
-                    this.gob.GetComponent<DragObjectBase>().hits = true;
-                    this.gob.GetComponent<DragObjectBase>().ImClone = true;
-                    this.gob.GetComponent<DragObjectBase>().ImCloneMovable = this.ImCloneMovable;
-                    Vector3 vector = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                    this.clone = UnityEngine.Object.Instantiate(this.cloneObject);
+                    this.clone.GetComponent<DragObjectBase>().ShouldClone = false;
+                    this.clone.GetComponent<DragObjectBase>().once = false;
+                    this.clone.GetComponent<DragObjectBase>().hits = true;
+                    this.clone.GetComponent<DragObjectBase>().ImClone = true;
+                    this.clone.GetComponent<DragObjectBase>().ImCloneMovable = this.ImCloneMovable;
+                    Vector3 pressPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                     // The clone is placed at the pointer plus the grab offset, with a fixed z of
                     // -9 so it draws in front of the scene.
-                    this.gob.transform.position = new Vector3(vector.x + this.initDef.x, vector.y + this.initDef.y, -9f);
+                    this.clone.transform.position = new Vector3(pressPoint.x + this.initDef.x, pressPoint.y + this.initDef.y, -9f);
                 }
             }
             if (this.ShouldClone)
             {
                 return;
             }
-            Vector3 vector2 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector3 pointer = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             if (this.needObjUp)
             {
                 this.upVal = 0.5f;
@@ -107,7 +107,7 @@ public class DragObjectBase : MonoBehaviour
             }
             // Lerp with deltaTime*15 eases toward the target rather than snapping; upVal lifts the
             // object 0.5 units above the pointer so a finger does not hide it.
-            base.transform.position = Vector3.Lerp(base.transform.position, new Vector3(vector2.x + this.initDef.x, vector2.y + this.initDef.y + this.upVal, -9.2f), Time.deltaTime * 15f);
+            base.transform.position = Vector3.Lerp(base.transform.position, new Vector3(pointer.x + this.initDef.x, pointer.y + this.initDef.y + this.upVal, -9.2f), Time.deltaTime * 15f);
         }
         else
         {
@@ -130,7 +130,7 @@ public class DragObjectBase : MonoBehaviour
         {
             // The ray runs along the object's own forward direction for up to 100 units; a
             // "Player" hit only prints a message.
-            if (this.gob != null && Physics.Raycast(base.transform.position, this.fwd, out raycastHit, 100f))
+            if (this.clone != null && Physics.Raycast(base.transform.position, this.fwd, out raycastHit, 100f))
             {
                 if (raycastHit.collider.gameObject.tag == "Player")
                 {

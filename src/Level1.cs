@@ -89,17 +89,17 @@ public class Level1 : MonoBehaviour
 			"y",
 			0
 		}));
-		foreach (Transform transform in this.girl.transform)
+		foreach (Transform child in this.girl.transform)
 		{
-			transform.gameObject.GetComponent<Image>().enabled = false;
+			child.gameObject.GetComponent<Image>().enabled = false;
 		}
 		for (int j = 0; j < this.sideobjs.Length; j++)
 		{
 			this.sideobjs[j].SetActive(false);
 		}
-		foreach (Transform transform2 in this.downstrip.transform)
+		foreach (Transform child in this.downstrip.transform)
 		{
-			transform2.gameObject.SetActive(false);
+			child.gameObject.SetActive(false);
 		}
 		// Parks the item strip far off to the left almost instantly so it can later slide in to x
 		// 0.
@@ -274,9 +274,9 @@ public class Level1 : MonoBehaviour
 				0.5f
 			}));
 			yield return new WaitForSeconds(0.5f);
-			foreach (Transform transform in this.downstrip.transform)
+			foreach (Transform child in this.downstrip.transform)
 			{
-				transform.gameObject.SetActive(false);
+				child.gameObject.SetActive(false);
 			}
 			this.downstrip.transform.position = new Vector3(-50f, this.downstrip.transform.position.y, 0f);
 			iTween.MoveTo(this.downstrip, iTween.Hash(new object[]
@@ -432,8 +432,8 @@ public class Level1 : MonoBehaviour
 	{
 		// The selected button is taken from the EventSystem, so this should be called from a UI
 		// button click.
-		GameObject gameObject = EventSystem.current.currentSelectedGameObject;
-		iTween.ScaleFrom(gameObject.gameObject, iTween.Hash(new object[]
+		GameObject button = EventSystem.current.currentSelectedGameObject;
+		iTween.ScaleFrom(button.gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			0.8f,

@@ -207,13 +207,13 @@ public class Level3 : MonoBehaviour
 				{
 					// The drag probe casts from the dragged object along its own forward axis, so
 					// the target's collider has to sit in that line behind the object.
-					Vector3 lo3 = createdobject.transform.TransformDirection(Vector3.forward * 1000);
+					Vector3 forward = createdobject.transform.TransformDirection(Vector3.forward * 1000);
 					// The pointer is converted at depth 0 and then the local z is forced to 0, so
 					// the dragged object stays on its parent's plane whatever the camera distance.
 					createdobject.gameObject.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
 					createdobject.gameObject.transform.localPosition = new Vector3(createdobject.transform.localPosition.x, createdobject.transform.localPosition.y, 0);
 
-					if (Physics.Raycast(createdobject.transform.position, lo3, out hit1, 1000))
+					if (Physics.Raycast(createdobject.transform.position, forward, out hit1, 1000))
 					{
 						if (hit1.collider.gameObject.name == "big")
 						{
@@ -305,8 +305,8 @@ public class Level3 : MonoBehaviour
 						createdobject.gameObject.transform.localScale = Vector3.one;
 					}
 					print(createdobject.gameObject.transform.localPosition);
-					Vector3 lo2 = createdobject.transform.TransformDirection(Vector3.forward * 1000);
-					if (Physics.Raycast(createdobject.transform.position, lo2, out hit1, 1000))
+					Vector3 forward = createdobject.transform.TransformDirection(Vector3.forward * 1000);
+					if (Physics.Raycast(createdobject.transform.position, forward, out hit1, 1000))
 					{
 						if (hit1.collider.gameObject.name == "mud")
 						{
@@ -722,15 +722,15 @@ public class Level3 : MonoBehaviour
 	/// target when overTime ends. With overTime of 0 or less the loop is skipped and the object
 	/// snaps straight away.
 	/// </summary>
-	IEnumerator MoveObject(GameObject tt, Vector3 source, Vector3 target, float overTime)
+	IEnumerator MoveObject(GameObject obj, Vector3 source, Vector3 target, float overTime)
 	{
 		float startTime = Time.time;
 		while (Time.time < startTime + overTime)
 		{
-			tt.transform.position = Vector3.Lerp(tt.transform.position, target, (Time.time - startTime) / overTime);
+			obj.transform.position = Vector3.Lerp(obj.transform.position, target, (Time.time - startTime) / overTime);
 			yield return null;
 		}
-		tt.transform.position = target;
+		obj.transform.position = target;
 	}
 	/// <summary>
 	/// The sender must be the currently selected UI object, because it gets the press bounce. The
@@ -738,8 +738,8 @@ public class Level3 : MonoBehaviour
 	/// </summary>
 	public void LevelActions(string name1)
 	{
-		GameObject myEventSystem = EventSystem.current.currentSelectedGameObject;
-		iTween.ScaleFrom(myEventSystem.gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "easeType", iTween.EaseType.spring));
+		GameObject button = EventSystem.current.currentSelectedGameObject;
+		iTween.ScaleFrom(button.gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "easeType", iTween.EaseType.spring));
 		if (name1 == "Home")
 		{
 			GetComponent<AudioSource>().clip = buttonsound;

@@ -126,8 +126,8 @@ public class Level4 : MonoBehaviour
                 // Flattening z to 0 lets the forward ray from the piece reach slot colliders
                 // behind it.
                 dummy.gameObject.transform.localPosition = new Vector3(dummy.transform.localPosition.x, dummy.transform.localPosition.y, 0);
-                Vector3 fwd1 = dummy.transform.TransformDirection(Vector3.forward * 100);
-                if (Physics.Raycast(dummy.transform.position, fwd1, out hit1, 100))
+                Vector3 fwd = dummy.transform.TransformDirection(Vector3.forward * 100);
+                if (Physics.Raycast(dummy.transform.position, fwd, out hit1, 100))
                 {
                     print(hit1.collider.gameObject.name);
                     n1 = int.Parse(dummy.gameObject.name) - 1;
@@ -143,8 +143,8 @@ public class Level4 : MonoBehaviour
             print(n1);
             if (dummy)
             {
-                Vector3 fwd1 = dummy.transform.TransformDirection(Vector3.forward * 100);
-                if (Physics.Raycast(dummy.transform.position, fwd1, out hit1, 100))
+                Vector3 fwd = dummy.transform.TransformDirection(Vector3.forward * 100);
+                if (Physics.Raycast(dummy.transform.position, fwd, out hit1, 100))
                 {
                     // A drop on the wrong slot snaps back to its scatter position; a correct drop
                     // is left where it lies.
@@ -187,8 +187,8 @@ public class Level4 : MonoBehaviour
     public void LevelActions(string name1)
     {
         // Uses the selected UI object, so this must be called from a button click.
-        GameObject objec = EventSystem.current.currentSelectedGameObject;
-        iTween.ScaleFrom(objec.gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "easeType", iTween.EaseType.spring));
+        GameObject button = EventSystem.current.currentSelectedGameObject;
+        iTween.ScaleFrom(button.gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "easeType", iTween.EaseType.spring));
         if (name1 == "Home")
         {
             PlayButtonSound();

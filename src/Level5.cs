@@ -350,8 +350,8 @@ public class Level5 : MonoBehaviour
     public void LevelActions(string name1)
      {
          // Scales the pressed button; this assumes a UI object is currently selected.
-         GameObject g1 = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
-         iTween.ScaleFrom(g1.gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "easeType", iTween.EaseType.spring));
+         GameObject button = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+         iTween.ScaleFrom(button.gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "easeType", iTween.EaseType.spring));
         
          if (name1 == "Home")
         {

@@ -325,14 +325,14 @@ public class Level6 : MonoBehaviour
 		{
 			this.diffx = this.xpos - Input.mousePosition.x;
 			this.diffy = this.xpos - Input.mousePosition.y;
-			Vector3 direction = this.createdobject.transform.TransformDirection(Vector3.right * 1000f);
-			Vector3 direction2 = this.createdobject.transform.TransformDirection(Vector3.right * -1000f);
+			Vector3 right = this.createdobject.transform.TransformDirection(Vector3.right * 1000f);
+			Vector3 left = this.createdobject.transform.TransformDirection(Vector3.right * -1000f);
 			// Moves the object to the cursor in world space, then zeroes its local z so it stays
 			// on the UI plane.
 			this.createdobject.gameObject.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0f));
 			this.createdobject.gameObject.transform.localPosition = new Vector3(this.createdobject.transform.localPosition.x, this.createdobject.transform.localPosition.y, 0f);
 			// The extinguisher casts only along its local +x, the direction the spray points.
-			if (Physics.Raycast(this.createdobject.transform.position, direction, out raycastHit, 1000f) && this.createdobject == this.fireestinguisher)
+			if (Physics.Raycast(this.createdobject.transform.position, right, out raycastHit, 1000f) && this.createdobject == this.fireestinguisher)
 			{
 				this.fireestinguisher.SetActive(true);
 				this.fireestinguisher.transform.localScale = Vector3.one;
@@ -397,7 +397,7 @@ public class Level6 : MonoBehaviour
 				}
 			}
 			// The vacuum casts both left and right, so dust can be picked up on either side.
-			if (Physics.Raycast(this.createdobject.transform.position, direction, out raycastHit, 1000f) || Physics.Raycast(this.createdobject.transform.position, direction2, out raycastHit, 1000f))
+			if (Physics.Raycast(this.createdobject.transform.position, right, out raycastHit, 1000f) || Physics.Raycast(this.createdobject.transform.position, left, out raycastHit, 1000f))
 			{
 				if (this.createdobject == this.vaccumcleaner)
 				{
@@ -480,8 +480,8 @@ public class Level6 : MonoBehaviour
 			}
 			if (this.createdobject == this.scrub)
 			{
-				Vector3 direction3 = this.createdobject.transform.TransformDirection(Vector3.forward * 1000f);
-				if (Physics.Raycast(this.createdobject.transform.position, direction3, out raycastHit, 1000f))
+				Vector3 forward = this.createdobject.transform.TransformDirection(Vector3.forward * 1000f);
+				if (Physics.Raycast(this.createdobject.transform.position, forward, out raycastHit, 1000f))
 				{
 					for (int i = 0; i < this.smoke.Length; i++)
 					{
@@ -553,10 +553,10 @@ public class Level6 : MonoBehaviour
 			{
 				if (this.createdobject == this.mainobjs[i])
 				{
-					Vector3 direction4 = this.createdobject.transform.TransformDirection(Vector3.forward * 1000f);
+					Vector3 forward = this.createdobject.transform.TransformDirection(Vector3.forward * 1000f);
 					// The item snaps in place only when its forward ray hits its own matching
 					// target, dobjs[i].
-					if (Physics.Raycast(this.createdobject.transform.position, direction4, out raycastHit, 1000f) && raycastHit.collider.gameObject == this.dobjs[i])
+					if (Physics.Raycast(this.createdobject.transform.position, forward, out raycastHit, 1000f) && raycastHit.collider.gameObject == this.dobjs[i])
 					{
 						this.remainingobjs[i].GetComponent<BoxCollider>().enabled = false;
 						this.mainobjs[i].transform.position = this.dobjs[i].transform.position;
@@ -776,8 +776,8 @@ public class Level6 : MonoBehaviour
 	/// </summary>
 	public void LevelActions(string name1)
 	{
-		GameObject gameObject = EventSystem.current.currentSelectedGameObject;
-		iTween.ScaleFrom(gameObject.gameObject, iTween.Hash(new object[]
+		GameObject button = EventSystem.current.currentSelectedGameObject;
+		iTween.ScaleFrom(button.gameObject, iTween.Hash(new object[]
 		{
 			"x",
 			0.8f,

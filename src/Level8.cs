@@ -172,8 +172,8 @@ public class Level8 : MonoBehaviour {
 										CheckTotalCount ();
 										PlayPlacedSound ();
 										createdobject = null;
-										GameObject cloned1 = Instantiate(effect, dobjs[i].transform.position - new Vector3(0,0.2f,0), Quaternion.identity);
-										cloned1.transform.localPosition = new Vector3(cloned1.transform.position.x,cloned1.transform.position.y,0);
+										GameObject cloned = Instantiate(effect, dobjs[i].transform.position - new Vector3(0,0.2f,0), Quaternion.identity);
+										cloned.transform.localPosition = new Vector3(cloned.transform.position.x,cloned.transform.position.y,0);
 										
 										print ("working"+ i);
 										PlayShineSound ();

@@ -298,14 +298,14 @@ public class Menu: MonoBehaviour
 		/// The lerp factor is elapsed/overTime from the object's current position, so motion eases
 		/// in; the final assignment guarantees it ends exactly on target.
 		/// </summary>
-		IEnumerator MoveObject (GameObject tt, Vector3 source,Vector3 target, float overTime) 
+		IEnumerator MoveObject (GameObject obj, Vector3 source,Vector3 target, float overTime) 
 		{
 			float startTime = Time.time;
 			while(Time.time < startTime + overTime) {
-				tt.transform.position = Vector3.Lerp(tt.transform.position, target, (Time.time - startTime)/overTime);
+				obj.transform.position = Vector3.Lerp(obj.transform.position, target, (Time.time - startTime)/overTime);
 				yield return null;
 			}
-			tt.transform.position = target;
+			obj.transform.position = target;
 		}
 		public void PlayButton()
 		{

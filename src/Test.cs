@@ -18,11 +18,11 @@ public class Test : MonoBehaviour {
 	void Update () 
 	{
 	
-		Ray cam =	Camera.main.ScreenPointToRay(Input.mousePosition);
+		Ray ray =	Camera.main.ScreenPointToRay(Input.mousePosition);
 		if(Input.GetMouseButtonDown(0))
 		{
 		RaycastHit hit;
-			if(Physics.Raycast(cam,out hit,100.0f))
+			if(Physics.Raycast(ray,out hit,100.0f))
 			{
 				if(hit.collider.tag == "Player")
 				{
