@@ -176,9 +176,9 @@ public class BoyPuzzle : MonoBehaviour
         }
     }
 
-    public void ChangeBG(int n1)
+    public void ChangeBG(int bg)
     {
-        bgno = n1;
+        bgno = bg;
     }
 
     /// <summary>

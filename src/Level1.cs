@@ -66,7 +66,7 @@ public class Level1 : MonoBehaviour
 
 	private int[,] allindex;
 
-	private int ss;
+	private int selecteditem;
 
 	public int dcount;
 
@@ -240,16 +240,16 @@ public class Level1 : MonoBehaviour
 	{
 	}
 
-	public void SideObjActions(int n1)
+	public void SideObjActions(int category)
 	{
 		// Marks the category as used before the same-category return, so reselecting still counts;
-		// n1 is 1-based.
-		this.allclicked[n1 - 1] = 1;
-		if (this.num == n1)
+		// category is 1-based.
+		this.allclicked[category - 1] = 1;
+		if (this.num == category)
 		{
 			return;
 		}
-		this.num = n1;
+		this.num = category;
 		this.PlayButtonSound();
 		// Check and MoveDownStrip run together: Check moves the strip while MoveDownStrip waits 1
 		// s before filling it with the new category's items.
@@ -346,33 +346,33 @@ public class Level1 : MonoBehaviour
 		yield break;
 	}
 
-	public void GirlMakeupActions(int n1)
+	public void GirlMakeupActions(int item)
 	{
-		this.ss = n1;
-		MonoBehaviour.print(n1);
+		this.selecteditem = item;
+		MonoBehaviour.print(item);
 		if (this.num == 1)
 		{
-			// Key uses num-1 so category 1 reads "GirlLock0"+n1, matching the keys written in
+			// Key uses num-1 so category 1 reads "GirlLock0"+item, matching the keys written in
 			// Awake and by UnLockElement.
-			if (PlayerPrefs.GetInt("GirlLock" + (this.num - 1) + n1) == 1)
+			if (PlayerPrefs.GetInt("GirlLock" + (this.num - 1) + item) == 1)
 			{
 				this.girlobjs[0].gameObject.GetComponent<Image>().enabled = true;
-				this.girlobjs[0].gameObject.GetComponent<Image>().sprite = this.lipstickup[n1];
+				this.girlobjs[0].gameObject.GetComponent<Image>().sprite = this.lipstickup[item];
 			}
 			else
 			{
-				// A locked item only asks for an ad; ss keeps the chosen item so UnLockElement can
-				// unlock it when the ad finishes.
+				// A locked item only asks for an ad; selecteditem keeps the chosen item so
+				// UnLockElement can unlock it when the ad finishes.
 				GirlGameConfigs.mee.ShowAd(string.Empty);
 				MonoBehaviour.print("need to show video");
 			}
 		}
 		if (this.num == 2)
 		{
-			if (PlayerPrefs.GetInt("GirlLock" + (this.num - 1) + n1) == 1)
+			if (PlayerPrefs.GetInt("GirlLock" + (this.num - 1) + item) == 1)
 			{
 				this.girlobjs[1].gameObject.GetComponent<Image>().enabled = true;
-				this.girlobjs[1].gameObject.GetComponent<Image>().sprite = this.bagup[n1];
+				this.girlobjs[1].gameObject.GetComponent<Image>().sprite = this.bagup[item];
 			}
 			else
 			{
@@ -382,10 +382,10 @@ public class Level1 : MonoBehaviour
 		}
 		if (this.num == 3)
 		{
-			if (PlayerPrefs.GetInt("GirlLock" + (this.num - 1) + n1) == 1)
+			if (PlayerPrefs.GetInt("GirlLock" + (this.num - 1) + item) == 1)
 			{
 				this.girlobjs[2].gameObject.GetComponent<Image>().enabled = true;
-				this.girlobjs[2].gameObject.GetComponent<Image>().sprite = this.spectsup[n1];
+				this.girlobjs[2].gameObject.GetComponent<Image>().sprite = this.spectsup[item];
 			}
 			else
 			{
@@ -395,10 +395,10 @@ public class Level1 : MonoBehaviour
 		}
 		if (this.num == 4)
 		{
-			if (PlayerPrefs.GetInt("GirlLock" + (this.num - 1) + n1) == 1)
+			if (PlayerPrefs.GetInt("GirlLock" + (this.num - 1) + item) == 1)
 			{
 				this.girlobjs[3].gameObject.GetComponent<Image>().enabled = true;
-				this.girlobjs[3].gameObject.GetComponent<Image>().sprite = this.powderup[n1];
+				this.girlobjs[3].gameObject.GetComponent<Image>().sprite = this.powderup[item];
 			}
 			else
 			{
@@ -560,7 +560,7 @@ public class Level1 : MonoBehaviour
 	{
 		// Saves the unlock for the item last picked in the current category, then refreshes the
 		// lock overlays.
-		PlayerPrefs.SetInt("GirlLock" + (this.num - 1) + this.ss, 1);
+		PlayerPrefs.SetInt("GirlLock" + (this.num - 1) + this.selecteditem, 1);
 		CheckLocks();
 	}
 

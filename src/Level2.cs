@@ -33,7 +33,7 @@ public class Level2 : MonoBehaviour {
 	public GameObject starttext;
 	public int[] allclicked;
 	public int num;
-	private int ss;
+	private int selecteditem;
 	public int dcount;
 
 	void Awake () {
@@ -118,15 +118,15 @@ public class Level2 : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// n1 is the category number, 1 to 4. It is marked opened before the repeat check, so a second
-	/// tap still counts toward the done button.
+	/// category is 1 to 4. It is marked opened before the repeat check, so a second tap still
+	/// counts toward the done button.
 	/// </summary>
-	public void SideObjActions(int n1){
-		allclicked [n1 - 1] = 1;
-		if (num == n1) {
+	public void SideObjActions(int category){
+		allclicked [category - 1] = 1;
+		if (num == category) {
 			return;
 		}
-		num = n1;
+		num = category;
 		PlayButtonSound ();
 		// Started by name so that StopCoroutine by name would also be possible; Check and
 		// MoveDownStrip run side by side.
@@ -183,20 +183,20 @@ public class Level2 : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// n1 is the item index 0 to 3 inside the current category num. A locked item shows an ad
-	/// instead of dressing the boy, but the item is still stored in ss for UnLockElement.
+	/// item is the index 0 to 3 inside the current category num. A locked item shows an ad
+	/// instead of dressing the boy, but the item is still stored in selecteditem for UnLockElement.
 	/// </summary>
-	public void boyMakeupActions(int n1){
-		ss = n1;
-		print (n1);
+	public void boyMakeupActions(int item){
+		selecteditem = item;
+		print (item);
 		if (num == 1) {
 			// The key uses num - 1 because categories count from 1 and the keys from 0.
-			if (PlayerPrefs.GetInt ("BoyLock" + (num - 1) + n1) == 1) {
+			if (PlayerPrefs.GetInt ("BoyLock" + (num - 1) + item) == 1) {
 				boyobjs [0].gameObject.GetComponent<Image> ().enabled = true;
-				boyobjs [0].gameObject.GetComponent<Image> ().sprite = hairup [n1];
-				boyobjs [0].gameObject.GetComponent<RectTransform> ().sizeDelta = new Vector2 (hairup [n1].rect.width, hairup [n1].rect.height);
+				boyobjs [0].gameObject.GetComponent<Image> ().sprite = hairup [item];
+				boyobjs [0].gameObject.GetComponent<RectTransform> ().sizeDelta = new Vector2 (hairup [item].rect.width, hairup [item].rect.height);
 				// Hair item 3 has its own anchor point, lower than the other hair pieces.
-				if (n1 != 3) {
+				if (item != 3) {
 					boyobjs [0].gameObject.transform.localPosition = new Vector3 (-0.4f, 213, 0);
 				} else {
 					boyobjs [0].gameObject.transform.localPosition = new Vector3 (0, 183.8f, 0);
@@ -206,25 +206,25 @@ public class Level2 : MonoBehaviour {
 				print ("need to show video");
 			}
 		} if (num == 2) {
-			if (PlayerPrefs.GetInt ("BoyLock" + (num - 1) + n1) == 1) {
+			if (PlayerPrefs.GetInt ("BoyLock" + (num - 1) + item) == 1) {
 				boyobjs [1].gameObject.GetComponent<Image> ().enabled = true;
-				boyobjs [1].gameObject.GetComponent<Image> ().sprite = shoeup [n1];
+				boyobjs [1].gameObject.GetComponent<Image> ().sprite = shoeup [item];
 			} else {
 				GirlGameConfigs.mee.ShowAd (string.Empty);
 				print ("need to show video");
 			}
 		} if (num == 3) {
-			if (PlayerPrefs.GetInt ("BoyLock" + (num - 1) + n1) == 1) {
+			if (PlayerPrefs.GetInt ("BoyLock" + (num - 1) + item) == 1) {
 				boyobjs [2].gameObject.GetComponent<Image> ().enabled = true;
-				boyobjs [2].gameObject.GetComponent<Image> ().sprite = jeansup [n1];
+				boyobjs [2].gameObject.GetComponent<Image> ().sprite = jeansup [item];
 			} else {
 				GirlGameConfigs.mee.ShowAd (string.Empty);
 				print ("need to show video");
 			}
 		} if (num == 4) {
-			if (PlayerPrefs.GetInt ("BoyLock" + (num - 1) + n1) == 1) {
+			if (PlayerPrefs.GetInt ("BoyLock" + (num - 1) + item) == 1) {
 				boyobjs [3].gameObject.GetComponent<Image> ().enabled = true;
-				boyobjs [3].gameObject.GetComponent<Image> ().sprite = shirtup [n1];
+				boyobjs [3].gameObject.GetComponent<Image> ().sprite = shirtup [item];
 			} else {
 				GirlGameConfigs.mee.ShowAd (string.Empty);
 				print ("need to show video");
@@ -307,11 +307,11 @@ public class Level2 : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Presumably called after a rewarded ad; it unlocks the item last tapped (ss) in the current
+	/// Called after a rewarded video; it unlocks the item last tapped (selecteditem) in the current
 	/// category.
 	/// </summary>
 	public void UnLockElement(){
-		PlayerPrefs.SetInt ("BoyLock" + (num - 1) + ss, 1);
+		PlayerPrefs.SetInt ("BoyLock" + (num - 1) + selecteditem, 1);
 		CheckLocks ();
 	}
 	void CheckAllClicked(){

@@ -29,7 +29,7 @@ public class Level4 : MonoBehaviour
     int num1;
     public bool drag;
     public GameObject dummy;
-    int n1;
+    int pieceno;
     //drag pos
     public GameObject[] pos;
     //jumbled letters
@@ -112,8 +112,8 @@ public class Level4 : MonoBehaviour
                 dummy = hit.collider.gameObject;
                 // Pieces are named "1", "2" and so on; a non-numeric name on a Player-tagged
                 // object throws here.
-                n1 = int.Parse(dummy.gameObject.name) - 1;
-                print(n1);
+                pieceno = int.Parse(dummy.gameObject.name) - 1;
+                print(pieceno);
                 drag = true;
             }
         }
@@ -130,17 +130,17 @@ public class Level4 : MonoBehaviour
                 if (Physics.Raycast(dummy.transform.position, fwd, out hit1, 100))
                 {
                     print(hit1.collider.gameObject.name);
-                    n1 = int.Parse(dummy.gameObject.name) - 1;
-                    print(n1);
+                    pieceno = int.Parse(dummy.gameObject.name) - 1;
+                    print(pieceno);
                     // Every collider hit while dragging must carry Level4Element, or this throws.
-                    hit1.collider.gameObject.GetComponent<Level4Element>().LevelImage(n1, dummy);
+                    hit1.collider.gameObject.GetComponent<Level4Element>().LevelImage(pieceno, dummy);
                 }
             }
 
         }
         if (Input.GetMouseButtonUp(0))
         {
-            print(n1);
+            print(pieceno);
             if (dummy)
             {
                 Vector3 fwd = dummy.transform.TransformDirection(Vector3.forward * 100);
@@ -148,15 +148,15 @@ public class Level4 : MonoBehaviour
                 {
                     // A drop on the wrong slot snaps back to its scatter position; a correct drop
                     // is left where it lies.
-                    if (n1 != hit1.collider.gameObject.GetComponent<Level4Element>().no)
+                    if (pieceno != hit1.collider.gameObject.GetComponent<Level4Element>().no)
                     {
-                        iTween.MoveTo(dummy.gameObject, iTween.Hash("x", pos[0].GetComponent<scrampos>().pos[totnum[n1]].position.x, "y", pos[0].GetComponent<scrampos>().pos[totnum[n1]].position.y, "time", 0.1f));
+                        iTween.MoveTo(dummy.gameObject, iTween.Hash("x", pos[0].GetComponent<scrampos>().pos[totnum[pieceno]].position.x, "y", pos[0].GetComponent<scrampos>().pos[totnum[pieceno]].position.y, "time", 0.1f));
                         print("wrong");
                     }
                 }
                 else
                 {
-                    iTween.MoveTo(dummy.gameObject, iTween.Hash("x", pos[0].GetComponent<scrampos>().pos[totnum[n1]].position.x, "y", pos[0].GetComponent<scrampos>().pos[totnum[n1]].position.y, "time", 0.1f));
+                    iTween.MoveTo(dummy.gameObject, iTween.Hash("x", pos[0].GetComponent<scrampos>().pos[totnum[pieceno]].position.x, "y", pos[0].GetComponent<scrampos>().pos[totnum[pieceno]].position.y, "time", 0.1f));
                     print("no hit");
                 }
                 dummy = null;

@@ -162,15 +162,15 @@ public class Level5 : MonoBehaviour
         }
     }
     /// <summary>
-    /// n1 becomes the background number that is later passed to the puzzle; it must be less than
+    /// bg is the background number that is later passed to the puzzle; it must be less than
     /// bgs.Length and less than upimg.Length.
     /// </summary>
-    public void BGActions(int n1)
+    public void BGActions(int bg)
     {
         PlaySelectSound();
         for (int i = 0; i < bgs.Length; i++)
         {
-            if (i == n1)
+            if (i == bg)
             {
                 no = i;
                 sidebg.gameObject.transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = upimg[i];

@@ -24,7 +24,7 @@ public class Veg : MonoBehaviour
 	public GameObject createdobject;
 	int num;
 	bool vegcreated;
-	int dummyno;
+	int placedcount;
     void OnEnable()
     {
         bowlmain.SetActive(false);
@@ -177,17 +177,17 @@ public class Veg : MonoBehaviour
     }
     void CheckAll()
     {
-        dummyno = 0;
+        placedcount = 0;
         // Exactly five vegetables are expected; nnn needs at least five entries, and repeated
         // drops of one item never raise the count.
         for (int lp = 0; lp < 5;lp++)
         {
             if (nnn[lp] == 1)
             {
-                dummyno = dummyno + 1;
-                if (dummyno >= 5)
+                placedcount = placedcount + 1;
+                if (placedcount >= 5)
                 {
-                    print(dummyno);
+                    print(placedcount);
                     veghelp.SetActive(true);
                     iTween.MoveFrom(veghelp.gameObject, iTween.Hash("y", veghelp.transform.position.y - 0.1f, "time", 0.8, "loopType", iTween.LoopType.pingPong, "easeType", iTween.EaseType.linear));
 
