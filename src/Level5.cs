@@ -55,9 +55,9 @@ public class Level5 : MonoBehaviour
             sideobjs[i].SetActive(false);
         }
         
-        foreach (Transform t1 in downstrip.transform)
+        foreach (Transform child in downstrip.transform)
         {
-            t1.gameObject.SetActive(false);
+            child.gameObject.SetActive(false);
         }
         // The very short move puts the strip off screen at once, and Check relies on this to tell
         // whether the strip is already showing.
@@ -137,9 +137,9 @@ public class Level5 : MonoBehaviour
         {
             iTween.MoveTo(downstrip, iTween.Hash("x", 20,"time",0.5f));
             yield return new WaitForSeconds(0.5f);
-            foreach (Transform t1 in downstrip.transform)
+            foreach (Transform child in downstrip.transform)
             {
-                t1.gameObject.SetActive(false);
+                child.gameObject.SetActive(false);
             }
             downstrip.transform.position = new Vector3(-50, downstrip.transform.position.y, 0);
             iTween.MoveTo(downstrip, iTween.Hash("x", 0,"time",0.5f));
