@@ -23,7 +23,7 @@ public class iTween : MonoBehaviour
 	LoopType loop;
 	readonly bool[] axes = new bool[3];
 	Vector3 amount, from, end;
-	bool configured, started;
+	bool configured, begun;
 	Hashtable args;
 
 	public static Hashtable Hash(params object[] args)
@@ -117,10 +117,10 @@ public class iTween : MonoBehaviour
 		}
 		if ((delay -= Time.deltaTime) > 0f)
 			return;
-		if (!started)
+		if (!begun)
 		{
-			started = true;
-			var running = gameObject.components.OfType<iTween>().Where(t => t != this && t.started && t.configured && t.kind == kind && t.add == add).ToArray();
+			begun = true;
+			var running = gameObject.components.OfType<iTween>().Where(t => t != this && t.begun && t.configured && t.kind == kind && t.add == add).ToArray();
 			bool repeated = running.Any(t => t.args.Count == args.Count && args.Keys.Cast<object>().All(k => Equals(t.args[k], args[k])));
 			foreach (var tween in repeated ? new[] { this } : running)
 			{
