@@ -127,19 +127,6 @@ namespace UnityEngine
 		public T GetComponent<T>() => owner.GetComponent<T>();
 
 		public void SendMessage(string methodName, object value = null) => owner.SendMessage(methodName, value);
-
-		public T GetComponentInChildren<T>()
-		{
-			if (owner.activeInHierarchy && owner.GetComponent<T>() is T own && own != null)
-				return own;
-			foreach (Transform child in transform)
-			{
-				var found = child.GetComponentInChildren<T>();
-				if (found != null)
-					return found;
-			}
-			return default;
-		}
 	}
 
 	public class Behaviour : Component
